@@ -20,7 +20,7 @@ namespace UnityEngine
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public enum KeyCode { A, D, R, W }
     public static class Time { public const float deltaTime = 0.02f; }
-    public static class Input { public static bool GetKey(KeyCode key) => Engine.keys.Contains(key); }
+    public static class Input { public static bool GetKey(KeyCode key) => Engine.keys.Contains(key); public static bool GetKeyDown(KeyCode key) => GetKey(key) && !Engine.held.Contains(key); }
     public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
     public struct LayerMask { public static int NameToLayer(string name) => Array.IndexOf(Engine.layers, name); }
     public class Object { public static T FindObjectOfType<T>() => Engine.components.OfType<T>().FirstOrDefault(); }
@@ -63,14 +63,14 @@ namespace UnityEngine
         }
     }
 
-    // Mass 1. Boxes are not turned: angularVelocity moves nothing.
+    // Mass 1. Boxes are not turned, so torque moves nothing.
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
+        public Vector3 velocity;
         public bool freezeRotation;
         HashSet<Collider> contacts = new();
         public void AddForce(float x, float y, float z, ForceMode mode) => velocity += new Vector3(x, y, z) * (mode < ForceMode.Impulse ? Time.deltaTime : 1);
-        public void AddTorque(Vector3 torque, ForceMode mode) => angularVelocity += torque * (mode < ForceMode.Impulse ? Time.deltaTime : 1);
+        public void AddTorque(Vector3 torque, ForceMode mode) { }
         public bool SweepTest(Vector3 direction, out RaycastHit hit, float maxDistance)
         {
             var box = GetComponent<Collider>();
@@ -100,7 +100,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public static KeyCode[] keys;
+        public static KeyCode[] keys, held = { };
         public static string[] layers;
         public static Dictionary<string, Action> levels = new();
         internal static List<Component> components = new();
@@ -117,6 +117,7 @@ namespace UnityEngine
             Send("FixedUpdate");
             Components<Rigidbody>().ForEach(body => body.Move());
             Send("Update");
+            held = keys;
         }
     }
 }

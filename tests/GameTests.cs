@@ -73,6 +73,8 @@ public class GameTests
     {
         Play(" 150\nR\n 150");
         Assert.Equal(2, GameOvers);
+        Play("R 50");
+        Assert.True(Player.position.z > 1);
     }
 
     [Fact]
