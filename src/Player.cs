@@ -39,7 +39,7 @@ public class Player : MonoBehaviour
         RaycastHit hit;
         // Only hits within 0.25 units below count as ground, so a stretch started in the air gives
         // no lift.
-        bool groundAhead = rigidBody.SweepTest(Vector3.down, out hit, 0.25f); //0.25f is distance to check ground upon
+        bool groundBelow = rigidBody.SweepTest(Vector3.down, out hit, 0.25f); //0.25f is distance to check ground upon
         if (Input.GetKey(KeyCode.W)) //illustrates flight and applies relevant logic
         {
             //Check if resizing is allowed - so that we don't flap too high
@@ -47,7 +47,7 @@ public class Player : MonoBehaviour
             {
                 // A hit on any other layer, such as an obstacle, gives no lift even when something
                 // is close below.
-                if (groundAhead && hit.collider.gameObject.layer == LayerMask.NameToLayer("ground")) //flap element
+                if (groundBelow && hit.collider.gameObject.layer == LayerMask.NameToLayer("ground")) //flap element
                 {
                     rigidBody.AddForce(0, moveSpeed.y * Time.deltaTime, 0, ForceMode.Acceleration);
                     rigidBody.AddForce(0, 0, moveSpeed.z * Time.deltaTime, ForceMode.VelocityChange);
